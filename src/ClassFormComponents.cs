@@ -1,0 +1,9 @@
+namespace CalroDor
+{
+    /// <summary>
+    /// Holds nothing; no members are defined.
+    /// </summary>
+    class ClassFormComponents
+    {
+    }
+}
