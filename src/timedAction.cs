@@ -259,7 +259,7 @@ namespace CalroDor
                     // below can narrow them further.
                     if (_btype == buttontype.track) if (_bnum < 1 || _bnum > 32) throw new Exception("Error: track ID is not valid. " + _bnum.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-                    if (_btype == buttontype.aux) if (_bnum < 1 || _bnum > 8) throw new Exception("Error: aux ID is not valid. " + _bnum.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    if (_btype == buttontype.aux) if (_bnum < 1 || _bnum > 96) throw new Exception("Error: aux ID is not valid. " + _bnum.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
                     if (_btype == buttontype.sense) if (_bnum < 1 || _bnum > 96) throw new Exception("Error: sensor ID is not valid. " + _bnum.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
@@ -833,6 +833,9 @@ namespace CalroDor
           public static void clearINES()
           {
                IfNotElseStack.Clear();
+               // A callback clause left open by an earlier script would refuse every new one.
+               callbackif = 0;
+               callbackifnot = 0;
           }
 
           /// <summary>
