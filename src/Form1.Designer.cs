@@ -41,7 +41,14 @@ namespace CalroDor
             this.groupBoxPwm = new System.Windows.Forms.GroupBox();
             this.flowLayoutPanelPwm = new System.Windows.Forms.FlowLayoutPanel();
             this.pwmButtonOff = new System.Windows.Forms.Button();
+            this.comboBoxPort = new System.Windows.Forms.ComboBox();
+            this.buttonConnect = new System.Windows.Forms.Button();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.serialPort = new System.IO.Ports.SerialPort(this.components);
+            this.timerSerial = new System.Windows.Forms.Timer(this.components);
             this.groupBoxAux.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
             this.groupBoxTrack.SuspendLayout();
             this.groupBoxPwm.SuspendLayout();
             this.SuspendLayout();
@@ -105,6 +112,45 @@ namespace CalroDor
             this.checkBoxRuntimeException.Text = "Runtime exceptions";
             this.checkBoxRuntimeException.UseVisualStyleBackColor = true;
             // 
+            // comboBoxPort
+            // 
+            this.comboBoxPort.Location = new System.Drawing.Point(260, 121);
+            this.comboBoxPort.Name = "comboBoxPort";
+            this.comboBoxPort.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxPort.TabIndex = 5;
+            // 
+            // buttonConnect
+            // 
+            this.buttonConnect.Location = new System.Drawing.Point(406, 120);
+            this.buttonConnect.Name = "buttonConnect";
+            this.buttonConnect.Size = new System.Drawing.Size(80, 23);
+            this.buttonConnect.TabIndex = 6;
+            this.buttonConnect.Text = "Connect";
+            this.buttonConnect.UseVisualStyleBackColor = true;
+            this.buttonConnect.Click += new System.EventHandler(this.buttonConnect_Click);
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel1});
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.TabIndex = 7;
+            // 
+            // toolStripStatusLabel1
+            // 
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Text = "Not connected";
+            // 
+            // serialPort
+            // 
+            this.serialPort.BaudRate = 115200;
+            // 
+            // timerSerial
+            // 
+            this.timerSerial.Enabled = true;
+            this.timerSerial.Interval = 50;
+            this.timerSerial.Tick += new System.EventHandler(this.timerSerial_Tick);
+            // 
             // groupBoxTrack
             // 
             this.groupBoxTrack.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
@@ -166,6 +212,9 @@ namespace CalroDor
             // Form1
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.buttonConnect);
+            this.Controls.Add(this.comboBoxPort);
             this.Controls.Add(this.groupBoxPwm);
             this.Controls.Add(this.groupBoxTrack);
             this.Controls.Add(this.checkBoxRuntimeException);
@@ -179,6 +228,8 @@ namespace CalroDor
             this.groupBoxAux.ResumeLayout(false);
             this.groupBoxTrack.ResumeLayout(false);
             this.groupBoxPwm.ResumeLayout(false);
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -198,5 +249,11 @@ namespace CalroDor
         private System.Windows.Forms.GroupBox groupBoxPwm;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanelPwm;
         private System.Windows.Forms.Button pwmButtonOff;
+        private System.Windows.Forms.ComboBox comboBoxPort;
+        private System.Windows.Forms.Button buttonConnect;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
+        private System.IO.Ports.SerialPort serialPort;
+        private System.Windows.Forms.Timer timerSerial;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GallavoControlLibrary;
 
@@ -35,9 +36,13 @@ namespace CalroDor
         public int[] cbifcount = new int[96];
         public int[] cbifnotcount = new int[96];
 
-        public bool isConnected = false;
         public bool runWithoutArduino = false;
+        /// <summary>
+        /// While set, a command is only queued; SPFlush writes the queue.
+        /// </summary>
         public bool cancelFlush = false;
+        List<string> spQueue = new List<string>();
+        string spReceived = "";
 
         public Form1()
         {
@@ -50,12 +55,14 @@ namespace CalroDor
                 checkBox[i].Text = (i + 1).ToString();
                 checkBox[i].Size = new Size(40, 21);
                 checkBox[i].Margin = new Padding(0);
+                checkBox[i].CheckedChanged += checkBox_CheckedChanged;
                 flowLayoutPanelAux.Controls.Add(checkBox[i]);
             }
             for (int i = 0; i < trainControlArray.Length; i++)
             {
                 trainControlArray[i] = new TrainControl(i + 1);
                 trainControlArray[i].Margin = new Padding(1);
+                trainControlArray[i].SpeedDirectionChanged += trainControl_SpeedDirectionChanged;
                 flowLayoutPanelTrack.Controls.Add(trainControlArray[i]);
             }
             for (int i = 0; i < numericUpDownsPwm.Length; i++)
@@ -66,6 +73,7 @@ namespace CalroDor
                 pwmGroupBoxArr[i].Margin = new Padding(1);
                 numericUpDownsPwm[i] = new MultiNumericUpDown();
                 numericUpDownsPwm[i].SetBounds(4, 16, 40, 20);
+                numericUpDownsPwm[i].ValueChanged += numericUpDownPwm_ValueChanged;
                 pwmGroupBoxArr[i].Controls.Add(numericUpDownsPwm[i]);
                 flowLayoutPanelPwm.Controls.Add(pwmGroupBoxArr[i]);
             }
@@ -85,6 +93,8 @@ namespace CalroDor
 
         private void Form1_Load(object sender, EventArgs e)
         {
+            comboBoxPort.Items.AddRange(System.IO.Ports.SerialPort.GetPortNames());
+            comboBoxPort.Text = ini.IniReadValue("global", "port");
             // Applies the saved counts and shrink state, then closes without showing.
             new FormConfig(this, FormConfig.OpenState.close).Show();
         }
@@ -184,8 +194,111 @@ namespace CalroDor
                 pwm.Value = 0;
         }
 
+        public bool isConnected
+        {
+            get { return serialPort.IsOpen; }
+        }
+
+        private void buttonConnect_Click(object sender, EventArgs e)
+        {
+            if (isConnected)
+            {
+                serialPort.Close();
+                buttonConnect.Text = "Connect";
+                toolStripStatusLabel1.Text = "Not connected";
+                return;
+            }
+            try
+            {
+                serialPort.PortName = comboBoxPort.Text;
+                serialPort.Open();
+            }
+            catch (Exception ex)
+            {
+                toolStripStatusLabel1.Text = "Connect failed: " + ex.Message;
+                return;
+            }
+            ini.IniWriteValue("global", "port", comboBoxPort.Text);
+            spReceived = "";
+            buttonConnect.Text = "Disconnect";
+            toolStripStatusLabel1.Text = "Connected to " + comboBoxPort.Text;
+        }
+
+        private void trainControl_SpeedDirectionChanged(object sender, EventArgs e)
+        {
+            int i = Array.IndexOf(trainControlArray, sender);
+            SPSend("T " + (i + 1) + " " + TrackState[i] + " " + trainControlArray[i].Speed);
+        }
+
+        private void checkBox_CheckedChanged(object sender, EventArgs e)
+        {
+            int i = Array.IndexOf(checkBox, sender);
+            SPSend("A " + (i + 1) + " " + (checkBox[i].Checked ? 1 : 0));
+        }
+
+        private void numericUpDownPwm_ValueChanged(object sender, EventArgs e)
+        {
+            int i = Array.IndexOf(numericUpDownsPwm, sender);
+            SPSend("P " + (i + 1) + " " + numericUpDownsPwm[i].Value);
+        }
+
+        /// <summary>
+        /// Queues a command for the Arduino and writes it at once unless cancelFlush is set. While
+        /// not connected the command is dropped.
+        /// </summary>
+        private void SPSend(string line)
+        {
+            if (!isConnected)
+            {
+                if (!runWithoutArduino)
+                    toolStripStatusLabel1.Text = "Not connected, not sent: " + line;
+                return;
+            }
+            spQueue.Add(line);
+            if (!cancelFlush)
+                SPFlush();
+        }
+
         public void SPFlush()
         {
+            if (isConnected)
+                serialPort.Write(string.Concat(spQueue.Select(line => line + "\n")));
+            spQueue.Clear();
+        }
+
+        private void timerSerial_Tick(object sender, EventArgs e)
+        {
+            if (!isConnected)
+                return;
+            spReceived += serialPort.ReadExisting();
+            int end;
+            while ((end = spReceived.IndexOf('\n')) >= 0)
+            {
+                readLine(spReceived.Substring(0, end).Trim());
+                spReceived = spReceived.Substring(end + 1);
+            }
+        }
+
+        /// <summary>
+        /// An S line gives the 96 sensor bits and an I line the 16 analog readings, first one
+        /// first; a line that does not parse is skipped.
+        /// </summary>
+        private void readLine(string line)
+        {
+            string[] words = line.Split(' ');
+            if (words[0] == "S" && words.Length == 2 && words[1].Length == senseData.Length && words[1].All(c => c == '0' || c == '1'))
+            {
+                for (int i = 0; i < senseData.Length; i++)
+                    senseData[i] = words[1][i] == '1';
+            }
+            else if (words[0] == "I" && words.Length == analogInput.Length + 1)
+            {
+                int[] values = new int[analogInput.Length];
+                for (int i = 0; i < values.Length; i++)
+                    if (!int.TryParse(words[i + 1], out values[i]) || values[i] < 0 || values[i] > 1023)
+                        return;
+                values.CopyTo(analogInput, 0);
+            }
         }
     }
 }

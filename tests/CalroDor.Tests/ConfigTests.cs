@@ -2,32 +2,13 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CalroDor;
+using static CalroDor.Tests.Helpers;
 using Xunit;
 
 namespace CalroDor.Tests
 {
     public class ConfigTests
     {
-        static readonly string iniPath = Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "form1.ini");
-
-        public ConfigTests()
-        {
-            File.Delete(iniPath);
-        }
-
-        static Form1 start()
-        {
-            Form1 form1 = new Form1();
-            form1.Show();
-            Application.DoEvents();
-            return form1;
-        }
-
-        static T find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         static int visible(Control[] controls)
         {
             return controls.Count(c => c.Visible);
@@ -59,7 +40,7 @@ namespace CalroDor.Tests
                 Assert.Equal(3, visible(form1.numericUpDownsPwm));
                 Assert.Equal(10, visible(form1.checkBox));
             }
-            using (Form1 form1 = start())
+            using (Form1 form1 = start(true))
             {
                 Assert.True(form1.trainControlArray[4].Visible);
                 Assert.False(form1.trainControlArray[5].Visible);
@@ -81,7 +62,7 @@ namespace CalroDor.Tests
                 Assert.Equal(0, visible(form1.trainControlArray));
                 Assert.False(form1.ButtonTrackLabelsEnabled);
             }
-            using (Form1 form1 = start())
+            using (Form1 form1 = start(true))
             using (FormConfig config = new FormConfig(form1))
             {
                 Assert.Equal(371, form1.Height);
