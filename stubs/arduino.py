@@ -36,6 +36,7 @@ def main():
     os.set_blocking(master, False)
     print(os.ttyname(slave), flush=True)
     received = b""
+    commands = b""
     inputs = [master, sys.stdin]
     next_send = time.monotonic()
     while True:
@@ -49,11 +50,14 @@ def main():
                 line, received = received.split(b"\n", 1)
                 print(line.decode(errors="replace").strip("\r"), flush=True)
         if sys.stdin in ready:
-            line = sys.stdin.readline()
-            if not line:
+            typed = os.read(sys.stdin.fileno(), 4096)
+            if not typed:
                 inputs.remove(sys.stdin)
-            elif line.strip():
-                command(line)
+            commands += typed
+            while b"\n" in commands:
+                line, commands = commands.split(b"\n", 1)
+                if line.strip():
+                    command(line.decode(errors="replace"))
         if time.monotonic() >= next_send:
             next_send += 0.2
             state = "S " + "".join(str(bit) for bit in sensors) + "\n"
