@@ -731,6 +731,7 @@ namespace CalroDor
             this.Name = "FormEvents";
             this.Text = "Timed Railway Events - HertfordCode Interpreter";
             this.Load += new System.EventHandler(this.FormEvents_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormEvents_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -336,6 +336,16 @@ namespace CalroDor
             AddText("");
         }
 
+        private void FormEvents_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // The log files are released so that the next Events window can open them.
+            sw?.Close();
+            sw = null;
+            swex?.Close();
+            swex = null;
+            formDuinoMessages?.Dispose();
+        }
+
         private void AddException(string text)
         {
             AddText(System.DateTime.Now.ToString("yyyy-MM-dd_HH:mm:ss.f") +
@@ -362,7 +372,9 @@ namespace CalroDor
             {
                 // The log is opened in append mode with AutoFlush on, so earlier runs are kept and
                 // lines are not lost if the program ends abruptly. Each Run opens a new writer,
-                // and the end of the script closes it.
+                // and the end of the script closes it; one left open by a stopped run is closed
+                // here first.
+                sw?.Close();
                 sw = new StreamWriter(timeSequenceFileLog, true);
             }
             catch (Exception ex)
