@@ -43,6 +43,7 @@ namespace CalroDor
             this.pwmButtonOff = new System.Windows.Forms.Button();
             this.comboBoxPort = new System.Windows.Forms.ComboBox();
             this.buttonConnect = new System.Windows.Forms.Button();
+            this.buttonOpenScript = new System.Windows.Forms.Button();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
             this.serialPort = new System.IO.Ports.SerialPort(this.components);
@@ -129,12 +130,22 @@ namespace CalroDor
             this.buttonConnect.UseVisualStyleBackColor = true;
             this.buttonConnect.Click += new System.EventHandler(this.buttonConnect_Click);
             // 
+            // buttonOpenScript
+            // 
+            this.buttonOpenScript.Location = new System.Drawing.Point(500, 120);
+            this.buttonOpenScript.Name = "buttonOpenScript";
+            this.buttonOpenScript.Size = new System.Drawing.Size(100, 23);
+            this.buttonOpenScript.TabIndex = 7;
+            this.buttonOpenScript.Text = "Open script...";
+            this.buttonOpenScript.UseVisualStyleBackColor = true;
+            this.buttonOpenScript.Click += new System.EventHandler(this.buttonOpenScript_Click);
+            // 
             // statusStrip1
             // 
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripStatusLabel1});
             this.statusStrip1.Name = "statusStrip1";
-            this.statusStrip1.TabIndex = 7;
+            this.statusStrip1.TabIndex = 8;
             // 
             // toolStripStatusLabel1
             // 
@@ -213,6 +224,7 @@ namespace CalroDor
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.buttonOpenScript);
             this.Controls.Add(this.buttonConnect);
             this.Controls.Add(this.comboBoxPort);
             this.Controls.Add(this.groupBoxPwm);
@@ -251,6 +263,7 @@ namespace CalroDor
         private System.Windows.Forms.Button pwmButtonOff;
         private System.Windows.Forms.ComboBox comboBoxPort;
         private System.Windows.Forms.Button buttonConnect;
+        private System.Windows.Forms.Button buttonOpenScript;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.IO.Ports.SerialPort serialPort;

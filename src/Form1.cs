@@ -43,6 +43,7 @@ namespace CalroDor
         public bool cancelFlush = false;
         List<string> spQueue = new List<string>();
         string spReceived = "";
+        FormEvents formEvents = null;
 
         public Form1()
         {
@@ -102,6 +103,103 @@ namespace CalroDor
         private void buttonConfig_Click(object sender, EventArgs e)
         {
             new FormConfig(this).Show();
+        }
+
+        private void buttonOpenScript_Click(object sender, EventArgs e)
+        {
+            if (formEvents != null && !formEvents.IsDisposed && formEvents.getTimer1Enabled())
+            {
+                MessageBox.Show("A script is running. Stop it before opening another one.");
+                return;
+            }
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                List<timedAction> tal;
+                try
+                {
+                    tal = LoadScript(dialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Script not loaded");
+                    return;
+                }
+                formEvents?.Close();
+                formEvents = new FormEvents(this, tal);
+                formEvents.Show();
+            }
+        }
+
+        /// <summary>
+        /// Builds the schedule from a script file, one row a line in file order. The lines of a
+        /// callback, callbackif or callbackifnot clause opened with a repeat mode form that
+        /// callback's body instead, up to its end. A bad line or a clause left open throws.
+        /// </summary>
+        public List<timedAction> LoadScript(string path)
+        {
+            timedAction.clearINES();
+            timedAction.statTS = TimeSpan.MinValue;
+            for (int i = 0; i < 96; i++)
+            {
+                callbackeventlist[i] = new List<timedAction>();
+                callbackifeventlist[i] = new List<timedAction>();
+                callbackifnoteventlist[i] = new List<timedAction>();
+                cbcount[i] = cbifcount[i] = cbifnotcount[i] = 0;
+                cbgap[i] = cbifgap[i] = cbifnotgap[i] = 1;
+            }
+
+            List<timedAction> tal = new List<timedAction>();
+            List<timedAction> body = null;
+            string[] lines = File.ReadAllLines(path);
+            for (int n = 0; n < lines.Length; n++)
+            {
+                timedAction ta;
+                try
+                {
+                    ta = new timedAction(lines[n]);
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception("line " + (n + 1) + ": " + ex.Message);
+                }
+                bool callbackClause = ta.Btype == buttontype.callback || ta.Btype == buttontype.callbackif || ta.Btype == buttontype.callbackifnot;
+                if (body == null && callbackClause && ta.multiRepeatMode())
+                {
+                    int i = ta.Bnum - 1;
+                    int gap = ta.Bmodenum2str != "" ? ta.Bmodenum2 : 1;
+                    if (ta.Btype == buttontype.callback)
+                    {
+                        body = callbackeventlist[i];
+                        cbcount[i] = callbackCount(ta.Bmode);
+                        cbgap[i] = gap;
+                    }
+                    else if (ta.Btype == buttontype.callbackif)
+                    {
+                        body = callbackifeventlist[i];
+                        cbifcount[i] = callbackCount(ta.Bmode);
+                        cbifgap[i] = gap;
+                    }
+                    else
+                    {
+                        body = callbackifnoteventlist[i];
+                        cbifnotcount[i] = callbackCount(ta.Bmode);
+                        cbifnotgap[i] = gap;
+                    }
+                }
+                else if (body != null && callbackClause && ta.Bmode == buttonmode._end)
+                    body = null;
+                else if (body != null)
+                    body.Add(ta);
+                else
+                    tal.Add(ta);
+            }
+            if (timedAction.StackCount() > 0)
+                throw new Exception("Error: clause left open at the end of the script: " + timedAction.getTop());
+            if (body != null)
+                throw new Exception("Error: callback clause left open at the end of the script.");
+            return tal;
         }
 
         /// <summary>
