@@ -78,13 +78,7 @@ namespace CalroDor
                 pwmGroupBoxArr[i].Controls.Add(numericUpDownsPwm[i]);
                 flowLayoutPanelPwm.Controls.Add(pwmGroupBoxArr[i]);
             }
-            for (int i = 0; i < 96; i++)
-            {
-                callbackeventlist[i] = new List<timedAction>();
-                callbackifeventlist[i] = new List<timedAction>();
-                callbackifnoteventlist[i] = new List<timedAction>();
-                cbgap[i] = cbifgap[i] = cbifnotgap[i] = 1;
-            }
+            resetCallbacks();
 
             trackButtonStop.Click += (sender, e) => trackButtonStop_Click();
             auxButtonOn.Click += (sender, e) => auxButtonOn_Click();
@@ -116,6 +110,8 @@ namespace CalroDor
             {
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
+                // The load replaces the callbacks the open window runs, so that window goes first.
+                formEvents?.Close();
                 List<timedAction> tal;
                 try
                 {
@@ -126,9 +122,23 @@ namespace CalroDor
                     MessageBox.Show(ex.Message, "Script not loaded");
                     return;
                 }
-                formEvents?.Close();
                 formEvents = new FormEvents(this, tal);
                 formEvents.Show();
+            }
+        }
+
+        /// <summary>
+        /// Empty callback bodies, counts 0 and gaps of 1 second.
+        /// </summary>
+        private void resetCallbacks()
+        {
+            for (int i = 0; i < 96; i++)
+            {
+                callbackeventlist[i] = new List<timedAction>();
+                callbackifeventlist[i] = new List<timedAction>();
+                callbackifnoteventlist[i] = new List<timedAction>();
+                cbcount[i] = cbifcount[i] = cbifnotcount[i] = 0;
+                cbgap[i] = cbifgap[i] = cbifnotgap[i] = 1;
             }
         }
 
@@ -141,14 +151,7 @@ namespace CalroDor
         {
             timedAction.clearINES();
             timedAction.statTS = TimeSpan.MinValue;
-            for (int i = 0; i < 96; i++)
-            {
-                callbackeventlist[i] = new List<timedAction>();
-                callbackifeventlist[i] = new List<timedAction>();
-                callbackifnoteventlist[i] = new List<timedAction>();
-                cbcount[i] = cbifcount[i] = cbifnotcount[i] = 0;
-                cbgap[i] = cbifgap[i] = cbifnotgap[i] = 1;
-            }
+            resetCallbacks();
 
             List<timedAction> tal = new List<timedAction>();
             List<timedAction> body = null;
