@@ -456,6 +456,7 @@ namespace CalroDor
                 return;
             counter = ix;
             int ii = 0;
+            bool rebased = false;
             foreach (timedAction ta in tal)
             {
                 // Rows before the chosen index keep their old Eventtime. The tick loop never looks
@@ -465,15 +466,16 @@ namespace CalroDor
                     ii++;
                     continue;
                 }
-                if (ii == counter)
+                if (!rebased && ta.Timespan != TimeSpan.MinValue)
                 {
-                    // start is reset so that the selected row is due now, while later rows keep
-                    // their spacing from it. For example, if the selected row is at 00:01:30 and
-                    // now is 12:00:00, start becomes 11:58:30 and a row at 00:02:00 fires at
-                    // 12:00:30.
+                    // start is reset so that the first timed row from the selected one is due
+                    // now, while later rows keep their spacing from it. For example, if that row
+                    // is at 00:01:30 and now is 12:00:00, start becomes 11:58:30 and a row at
+                    // 00:02:00 fires at 12:00:30. Untimed rows are due at once, as in Run.
                     start = DateTime.UtcNow - ta.Timespan;
+                    rebased = true;
                 }
-                ta.Eventtime = start + ta.Timespan;
+                ta.Eventtime = ta.Timespan == TimeSpan.MinValue ? DateTime.MinValue : start + ta.Timespan;
                 listView1.Items[ii].SubItems[1].Text = ta.Eventtime.ToString("HH:mm:ss.ff");
                 ii++;
             }
@@ -489,6 +491,7 @@ namespace CalroDor
             }
 
             int ii = 0;
+            bool rebased = false;
             foreach (timedAction ta in tal)
             {
                 if (ii < counter)
@@ -496,14 +499,15 @@ namespace CalroDor
                     ii++;
                     continue;
                 }
-                if (ii == counter)
+                if (!rebased && ta.Timespan != TimeSpan.MinValue)
                 {
                     // The same rebasing as Run Selected to End, but from the current counter: the
-                    // first row not yet run becomes due now, and the rest follow at their original
-                    // spacing.
+                    // first timed row not yet run becomes due now, and the rest follow at their
+                    // original spacing.
                     start = DateTime.UtcNow - ta.Timespan;
+                    rebased = true;
                 }
-                ta.Eventtime = start + ta.Timespan;
+                ta.Eventtime = ta.Timespan == TimeSpan.MinValue ? DateTime.MinValue : start + ta.Timespan;
                 listView1.Items[ii].SubItems[1].Text = ta.Eventtime.ToString("HH:mm:ss.ff");
                 ii++;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CalroDor;
 using GallavoControlLibrary;
@@ -284,6 +285,32 @@ namespace CalroDor.Tests
             Assert.Contains("\nAll stop/off ", log);
             Assert.Contains("n    00.00:00:00.10 aux                  1 on ", log);
             Assert.Contains("Sense         000", log);
+        }
+
+        [Fact]
+        public void ContinueAndRunSelectedToEndPassUntimedRows()
+        {
+            // Both buttons are hidden in the designer, and Continue is on no form: its handler is
+            // called directly.
+            FormEvents events = open(
+                "00:00:00.1 aux 1 on",
+                "00:00:30 aux 2 on",
+                "a comment row",
+                "00:00:30.1 aux 3 on");
+            find<Button>(events, "buttonRun").PerformClick();
+            Assert.True(pumpUntil(() => form1.AuxState[0]));
+            find<Button>(events, "buttonStop").PerformClick();
+            typeof(FormEvents).GetMethod("buttonContinue_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(events, new object[] { null, EventArgs.Empty });
+            Assert.True(pumpUntil(() => !events.getTimer1Enabled()));
+            Assert.Equal("111", auxStates(1, 3));
+
+            form1.auxButtonOff_Click();
+            find<ListView>(events, "listView1").Items[2].Selected = true;
+            Button fromSelected = find<Button>(events, "buttonRunSelectedToEnd");
+            fromSelected.Visible = true;
+            fromSelected.PerformClick();
+            Assert.True(pumpUntil(() => !events.getTimer1Enabled()));
+            Assert.Equal("001", auxStates(1, 3));
         }
 
         [Fact]
