@@ -2077,8 +2077,8 @@ if (ta.Btype == buttontype.program)
                     buttonExceptionList.PerformClick();
                     return false;
                 }
-                // Track ID 0 is used only by stop, which stops every track. Forward or reverse
-                // with ID 0 do nothing.
+                // Track ID 0 is used only by stop, which stops every track. Forward, reverse or
+                // an increment with ID 0 do nothing.
                 if (ta.Bmode == buttonmode.stop_off)
                 {
                     if (ta.Bnum == 0)
@@ -2113,7 +2113,7 @@ if (ta.Btype == buttontype.program)
                             form1.trainControlArray[ta.Bnum - 1].Direction = GallavoControlLibrary.Direction.Reverse;
                     }
                 }
-                else if (ta.Bmode == buttonmode.increment)
+                else if (ta.Bmode == buttonmode.increment && ta.Bnum != 0)
                 {
                     // An increment outside 0 to 100 becomes 0, so the speed is left as it is.
                     int v = (ta.Bmodenum >= 0 && ta.Bmodenum <= 100) ? ta.Bmodenum : 0;
