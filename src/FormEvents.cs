@@ -398,6 +398,9 @@ namespace CalroDor
                 DialogResult result1 = MessageBox.Show("Please connect to Arduino. Or do you want to continue without Arduino connection.", "Do you want to continue?", MessageBoxButtons.OKCancel);
                 if (result1 != DialogResult.OK)
                 {
+                    // No run follows, so the log opened above is released again.
+                    sw?.Close();
+                    sw = null;
                     return;
                 }
                 else
