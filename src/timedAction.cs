@@ -314,7 +314,7 @@ namespace CalroDor
                          // never a second one.
                          if (bmnum3 != "") throw new Exception("Error: must not have third mode arguments. " + bmnum3 + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && _ts.Hours != 0 && _ts.Minutes != 0 && _ts.Seconds != 0 && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
+                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && (_ts.Hours != 0 || _ts.Minutes != 0 || _ts.Seconds != 0) && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
                          {
                               throw new Exception("Error: callback must have option repeat or options for multiple repeats or the end option and timer offset must be 00:00:00. \n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
                          }
@@ -375,7 +375,7 @@ namespace CalroDor
                     {
                          if (bmnum3 != "") throw new Exception("Error: must not have third mode arguments. " + bmnum3 + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && _ts.Hours != 0 && _ts.Minutes != 0 && _ts.Seconds != 0 && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
+                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && (_ts.Hours != 0 || _ts.Minutes != 0 || _ts.Seconds != 0) && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
                          {
                               throw new Exception("Error: callbackif must have option repeat or options for multiple repeats or the end option and timer offset must be 00:00:00. \n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
                          }
@@ -432,7 +432,7 @@ namespace CalroDor
                     {
                          if (bmnum3 != "") throw new Exception("Error: must not have third mode arguments. " + bmnum3 + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && _ts.Hours != 0 && _ts.Minutes != 0 && _ts.Seconds != 0 && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
+                         if (!multiRepeatMode(_bmode) && _bmode != buttonmode._end && (_ts.Hours != 0 || _ts.Minutes != 0 || _ts.Seconds != 0) && _bmode != buttonmode.ignore && _bmode != buttonmode.restore)
                          {
                               throw new Exception("Error: callbackifnot must have option repeat or options for multiple repeats or the end option and timer offset must be 00:00:00. \n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
                          }

@@ -35,7 +35,7 @@ namespace CalroDor.Tests
             Assert.Equal(128, new timedAction("00:00:08 pwm 24 128").Bmodenum);
             Assert.Equal(30, new timedAction("00:00:00 callbackgap 5 30").Bmodenum);
             Assert.Contains(" stop ", new timedAction("00:00:09 program 0 off").ToString());
-            Assert.True(new timedAction("00:00:09 callback 4 execute-force").IsCbExForce);
+            Assert.True(new timedAction("00:00:00 callback 4 execute-force").IsCbExForce);
 
             timedAction blank = new timedAction("  a comment ");
             Assert.Equal(TimeSpan.MinValue, blank.Timespan);
