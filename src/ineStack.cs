@@ -47,12 +47,9 @@ namespace CalroDor
 
                 foreach (ineRuntimeStackItem item in ineStackList)
                 {
-                    bool logic = item.Logicvalue;
-                    bool elseIt = item.elseMode;
                     // XOR picks the branch: true with else false runs the if part, false with else
                     // true runs the else part.
-                    bool xxx = logic ^ elseIt;
-                    lVal &= xxx;
+                    lVal &= item.Logicvalue ^ item.elseMode;
                 }
                 return lVal;
             }
