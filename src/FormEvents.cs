@@ -1580,15 +1580,14 @@ if (ta.Btype == buttontype.program)
                     // TrackState value 1 is what trackstatefwd tests and value 2 is what
                     // trackstaterev tests. Plain trackstate accepts either, and any other value
                     // counts as stopped.
-                    bool loco1notstopped = form1.TrackState[ta.Bnum - 1] == 1;
-                    bool loco2notstopped = form1.TrackState[ta.Bnum - 1] == 2;
-                    bool bt1 = loco1notstopped || loco2notstopped;
+                    bool forward = form1.TrackState[ta.Bnum - 1] == 1;
+                    bool reverse = form1.TrackState[ta.Bnum - 1] == 2;
                     if (ta.Btype == buttontype.trackstatefwd)
-                        logicval = loco1notstopped;
+                        logicval = forward;
                     else if (ta.Btype == buttontype.trackstaterev)
-                        logicval = loco2notstopped;
-                    else if (ta.Btype == buttontype. trackstate)
-                        logicval =  bt1;
+                        logicval = reverse;
+                    else if (ta.Btype == buttontype.trackstate)
+                        logicval = forward || reverse;
                     if (ta.Bmode == buttonmode._ifnot)
                         logicval = !logicval;
                     ieestack.inePush(new ineRuntimeStackItem(ta.Btype, ta.Bnum, ta.Bmode, logicval));
