@@ -797,12 +797,12 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s5 = "Error: ID out of range (a). " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: ID out of range (a). " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     // In runtime-exception mode an error throws out of the tick. Otherwise it is
                     // only logged, and the list dialog is opened.
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     // PerformClick opens the exception list as a modal dialog, so the schedule
                     // waits here until it is closed. Nested ticks are turned away meanwhile.
@@ -825,10 +825,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s5 = "Error: ID out of range (b). " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: ID out of range (b). " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     buttonExceptionList.PerformClick();
                 }
@@ -845,10 +845,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s5 = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     buttonExceptionList.PerformClick();
                 }
@@ -897,10 +897,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s5 = "Error: analogread, ID out of range 1-16. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: analogread, ID out of range 1-16. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     buttonExceptionList.PerformClick();
                 }
@@ -923,20 +923,20 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s5 = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     buttonExceptionList.PerformClick();
                 }
             }
             else if (ta.Bmode == buttonmode._if || ta.Bmode == buttonmode._ifnot)
             {
-                string s5 = "Error: if or ifnot not handled. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                AddException(s5);
+                string em = "Error: if or ifnot not handled. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                AddException(em);
                 if (form1.RuntimeException)
-                    throw new System.Exception(s5);
+                    throw new System.Exception(em);
 
                 buttonExceptionList.PerformClick();
             }
@@ -947,10 +947,10 @@ if (ta.Btype == buttontype.program)
                     inecbstack.getLast.elseMode = true;
                 else
                 {
-                    string s5 = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
 
                     buttonExceptionList.PerformClick();
                 }
@@ -961,10 +961,10 @@ if (ta.Btype == buttontype.program)
                     inecbstack.inePop();
                 else
                 {
-                    string s5 = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s5);
+                    string em = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
 
@@ -1006,10 +1006,10 @@ if (ta.Btype == buttontype.program)
             }
             else
             {
-                string s5 = "Error: Button type must be callback, callbackif or callbackifnot. " + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                AddException(s5);
+                string em = "Error: Button type must be callback, callbackif or callbackifnot. " + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                AddException(em);
                 if (form1.RuntimeException)
-                    throw new Exception(s5);
+                    throw new Exception(em);
 
                 buttonExceptionList.PerformClick();
             }
@@ -1144,10 +1144,10 @@ if (ta.Btype == buttontype.program)
                 }
                 if (inecbstack.Count > 0)
                 {
-                    string s5 = "Error: callback if-else-end stack not empty at end of commands. *." + inecbstack.getLast;
-                    AddException(s5);
+                    string em = "Error: callback if-else-end stack not empty at end of commands. *." + inecbstack.getLast;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
 
@@ -1174,10 +1174,10 @@ if (ta.Btype == buttontype.program)
                 }
                 if (inecbstack.Count > 0)
                 {
-                    string s5 = "Error: callback if-else-end stack not empty at end of commands. $." + inecbstack.getLast;
-                    AddException(s5);
+                    string em = "Error: callback if-else-end stack not empty at end of commands. $." + inecbstack.getLast;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s5);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1566,10 +1566,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s6 = "Error: sense ID should be between 1 and 96 inc. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: sense ID should be between 1 and 96 inc. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1594,10 +1594,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s6 = "Error: track ID should be between 1 and 32 inc. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: track ID should be between 1 and 32 inc. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1612,10 +1612,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s6 = "Error: aux ID should be between 1 and 96 inc. " + ta  + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: aux ID should be between 1 and 96 inc. " + ta  + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6 );
+                        throw new System.Exception(em );
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1643,10 +1643,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s6 = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1702,10 +1702,10 @@ if (ta.Btype == buttontype.program)
                 }
                 else
                 {
-                    string s6 = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: ID out of range. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1725,10 +1725,10 @@ if (ta.Btype == buttontype.program)
             }
             else if (ta.Bmode == buttonmode._if || ta.Bmode == buttonmode._ifnot)
             {
-                string s6 = "Error: if or ifnot not handled. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                AddException(s6);
+                string em = "Error: if or ifnot not handled. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                AddException(em);
                 if (form1.RuntimeException)
-                    throw new System.Exception(s6);
+                    throw new System.Exception(em);
                 buttonExceptionList.PerformClick();
             }
 
@@ -1741,10 +1741,10 @@ if (ta.Btype == buttontype.program)
                     ieestack.getLast.elseMode = true;
                 else
                 {
-                    string s6 = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
@@ -1754,10 +1754,10 @@ if (ta.Btype == buttontype.program)
                     ieestack.inePop();
                 else
                 {
-                    string s6 = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
-                    AddException(s6);
+                    string em = "Error: not last on stack. Clauses out of proper sequence. " + ta + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name;
+                    AddException(em);
                     if (form1.RuntimeException)
-                        throw new System.Exception(s6);
+                        throw new System.Exception(em);
                     buttonExceptionList.PerformClick();
                 }
             }
