@@ -779,11 +779,11 @@ namespace CalroDor
         {
             ta.Eventtime = dtnow;
             bool logicval = false;
-if (ta.Btype == buttontype.program)
-{
-    if (ta.Bmode == buttonmode.stop_off && ta.Bnum == 0)
-        timer1.Enabled = false;
-}
+            if (ta.Btype == buttontype.program)
+            {
+                if (ta.Bmode == buttonmode.stop_off && ta.Bnum == 0)
+                    timer1.Enabled = false;
+            }
             else if (ta.Btype == buttontype.sense && (ta.Bmode == buttonmode._if || ta.Bmode == buttonmode._ifnot))
             {
                 if (ta.Bnum > 0 && ta.Bnum <= 96)
