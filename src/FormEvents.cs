@@ -1946,14 +1946,13 @@ namespace CalroDor
                     buttonExceptionList.PerformClick();
                     return false;
                 }
-                int i = -1;
                 // A gap is changed only with no mode token and a positive value. A zero or
                 // negative value keeps the previous gap, so the schedule never gets a zero-second
                 // interval.
                 if (ta.Bmode == buttonmode.nul)
                 {
-                    if ((i = ta.Bmodenum) > 0)
-                        form1.cbgap[ta.Bnum - 1] = i;
+                    if (ta.Bmodenum > 0)
+                        form1.cbgap[ta.Bnum - 1] = ta.Bmodenum;
                 }
                 return true;
             }
@@ -1968,11 +1967,10 @@ namespace CalroDor
                     buttonExceptionList.PerformClick();
                     return false;
                 }
-                int i = -1;
                 if (ta.Bmode == buttonmode.nul)
                 {
-                    if ((i = ta.Bmodenum) > 0)
-                        form1.cbifgap[ta.Bnum - 1] = i;
+                    if (ta.Bmodenum > 0)
+                        form1.cbifgap[ta.Bnum - 1] = ta.Bmodenum;
                 }
                 return true;
             }
@@ -1987,11 +1985,10 @@ namespace CalroDor
                     buttonExceptionList.PerformClick();
                     return false;
                 }
-                int i = -1;
                 if (ta.Bmode == buttonmode.nul)
                 {
-                    if ((i = ta.Bmodenum) > 0)
-                        form1.cbifnotgap[ta.Bnum - 1] = i;
+                    if (ta.Bmodenum > 0)
+                        form1.cbifnotgap[ta.Bnum - 1] = ta.Bmodenum;
                 }
                 return true;
             }
