@@ -651,13 +651,13 @@ namespace CalroDor
                               }
                               else
                               {
-                                   int dummy = -1;
+                                   int value2 = -1;
                                    try
                                    {
                                         // Convert.ToInt32 throws on text that is not an integer,
                                         // and the error is rethrown with the token shown. An empty
                                         // string also throws here.
-                                        dummy = Convert.ToInt32(bmnum2);
+                                        value2 = Convert.ToInt32(bmnum2);
                                    }
                                    catch (Exception)
                                    {
@@ -666,22 +666,22 @@ namespace CalroDor
 
                                    // Both numbers must lie in 0 to 1023, the span of a 10-bit
                                    // analog reading.
-                                   if (dummy < 0 || dummy > 1023) throw new Exception("Error: analogread not between 0-1023. Mode token 2. " + dummy.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                                   if (value2 < 0 || value2 > 1023) throw new Exception("Error: analogread not between 0-1023. Mode token 2. " + value2.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
                               }
-                              int dummy2 = -1;
+                              int value3 = -1;
                               try
                               {
                                    // The last argument must always be a number in 0 to 1023. A
                                    // missing third part therefore fails here.
-                                   dummy2 = Convert.ToInt32(bmnum3);
+                                   value3 = Convert.ToInt32(bmnum3);
                               }
                               catch (Exception)
                               {
                                    throw new Exception("Error: analogread, not a number. " + bmnum3 + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
                               }
 
-                              if (dummy2 < 0 || dummy2 > 1023) throw new Exception("Error: analogread not between 0-1023.  Mode token 3. " + dummy2.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                              if (value3 < 0 || value3 > 1023) throw new Exception("Error: analogread not between 0-1023.  Mode token 3. " + value3.ToString() + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name);
 
                               // The stack entry is pushed only after all arguments have passed, so
                               // a rejected analogread if leaves the stack unchanged.
